@@ -1,0 +1,12 @@
+namespace Integrate.ThirdParty.WebApi.DTO.ManualTransaction.Requests
+{
+    public class UpdateManualTransactionRequest
+    {
+        public int Id { get; set; }
+        public int PhysicalEmployerId { get; set; }
+        public int LogicalEmployerId { get; set; }
+        public string PayrollDate { get; set; }
+        public int SchemeId { get; set; }
+        public decimal Amount { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Integrate.ThirdParty.WebApi.DTO.Scheme.Requests
+{
+    public class DeleteSchemeRequest
+    {
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Integrate.ThirdParty.WebApi.DTO.Scheme.Requests
+{
+    public class UpdateSchemeRequest
+    {
+        public int Id { get; set; }
+        public int EmployerId { get; set; }
+        public int ThirdPartyId { get; set; }
+        public string Name { get; set; }
+        public string ContactName { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Integrate.ThirdParty.WebApi.DTO.Scheme.Results
+{
+    public class SchemeResult
+    {
+        public int Id { get; set; }
+        public int EmployerId { get; set; }
+        public int ThirdPartyId { get; set; }
+        public string Name { get; set; }
+        public string ContactName { get; set; }
+    }
+}

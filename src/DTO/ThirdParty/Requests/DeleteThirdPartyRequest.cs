@@ -1,0 +1,7 @@
+namespace Integrate.ThirdParty.WebApi.DTO.ThirdParty.Requests
+{
+    public class DeleteThirdPartyRequest
+    {
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Integrate.ThirdParty.WebApi.DTO.TransactionComment.Requests
+{
+    public class DeleteTransactionCommentRequest
+    {
+        public int Id { get; set; }
+    }
+}

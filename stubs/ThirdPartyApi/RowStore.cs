@@ -23,7 +23,10 @@ namespace ThirdPartyApi
 
         public JsonObject Find(string collection, int id)
         {
-            return Rows(collection).FirstOrDefault(row => (int)row["Id"] == id);
+            lock (collections)
+            {
+                return Collection(collection).FirstOrDefault(row => (int)row["Id"] == id);
+            }
         }
 
         /// <summary>

@@ -92,9 +92,12 @@ namespace ThirdPartyApi
                     IEnumerable<JsonObject> rows = store.Rows(collection).Where(row => keep == null
                         ? values.Where(value => value.Key != "fields" && value.Key != "filters").All(value => Is(row, value.Key, value.Value))
                         : keep(row, values));
-                    return values.TryGetValue("fields", out object fields)
-                        ? rows.Select(row => new JsonObject(((string)fields).Split(',').Select(field => KeyValuePair.Create(field, row[field]?.DeepClone()))))
-                        : rows;
+                    if (!values.TryGetValue("fields", out object fields))
+                    {
+                        return rows;
+                    }
+                    string[] columns = ((string)fields).Split(',');
+                    return rows.Select(row => new JsonObject(columns.Select(column => KeyValuePair.Create(column, row[column]?.DeepClone()))));
                 });
             }
 

@@ -18,7 +18,6 @@ using Profile.Core.Domain.Commands;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Net.Http;
 using System.Threading.Tasks;
 
 

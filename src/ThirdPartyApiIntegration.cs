@@ -421,9 +421,8 @@ namespace Integrate.ThirdParty.WebApi.Integration
         #region ThirdParty
         public async Task<List<ThirdPartyListResult>> ThirdParty_GetFilteredList(string filters)
         {
-            // This one joins with "+" instead of interpolation, with the same result. A null
-            // filters adds nothing and leaves the route ending in "GetFilteredList/".
-            Uri uri = CreateRequestUri($"ThirdParty/v2/GetFilteredList/" + filters);
+            // A null filters adds nothing and leaves the route ending in "GetFilteredList/".
+            Uri uri = CreateRequestUri($"ThirdParty/v2/GetFilteredList/{filters}");
 
             return await GetAsync<List<ThirdPartyListResult>>
             (
@@ -444,7 +443,7 @@ namespace Integrate.ThirdParty.WebApi.Integration
         /// </summary>
         public async Task<List<UnScheduledThirdPartyListResult>> ThirdParty_GetUnScheduledList()
         {
-            Uri uri = CreateRequestUri($"ThirdParty/v2/GetUnScheduledList");
+            Uri uri = CreateRequestUri("ThirdParty/v2/GetUnScheduledList");
 
             return await GetAsync<List<UnScheduledThirdPartyListResult>>
             (
